@@ -34,6 +34,7 @@ namespace HipaaCustomControls
             // txtDate
             // 
             this.txtDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
+            this.txtDate.ForeColor = System.Drawing.SystemColors.WindowText;
             this.txtDate.Location = new System.Drawing.Point(0, 0);
             this.txtDate.Margin = new System.Windows.Forms.Padding(0);
             this.txtDate.Mask = "00/00/0000";
