@@ -191,6 +191,9 @@ namespace HipaaCustomControls
                 return false;
             }
 
+            // The picker raises ValueChanged only when its value changes, so an unchanged date
+            // would leave the flag set and the next date picked in the calendar would not show.
+            _doNotChangeText = false;
             return true;
         }
 

@@ -72,6 +72,17 @@ namespace HipaaCustomControls.Tests
             Assert.Equal("20240314", _picker.FormattedText);
         }
 
+        [Fact]
+        public void DatePickedAfterUnchangedDateIsValidatedAgainShowsInBox()
+        {
+            TypeAndLeave("03142024");
+            TypeAndLeave("03142024");
+
+            Calendar.Value = new DateTime(2025, 1, 2);
+
+            Assert.Equal("01/02/2025", _picker.Text);
+        }
+
         [Theory]
         [InlineData("20240314")]
         [InlineData("240314")]
