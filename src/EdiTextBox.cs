@@ -451,7 +451,7 @@ namespace HipaaCustomControls
             {
                 _textEditor.ScrollToLine(lineNum);
                 var offset = _textEditor.Document.GetOffset(lineNum, 0);
-                _textEditor.CaretOffset = offset+1;
+                _textEditor.CaretOffset = offset;
             }
             else
             {
