@@ -64,7 +64,7 @@ namespace HipaaCustomControls
         {
             get { return txtDate.Text.Trim(_delimiters); }
             set {
-                if (!value.Contains("/") || !value.Contains("."))
+                if (!value.Contains("/") && !value.Contains("."))
                 {
                     string dtValue;
                     // Compact input is accepted. Eight characters are read as yyyyMMdd, so

@@ -97,6 +97,18 @@ namespace HipaaCustomControls.Tests
         }
 
         [Fact]
+        public void TextSetFromCodeIsReadDayFirstInDayFirstCulture()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+            var picker = new DatePickerWithNull();
+            _form.Controls.Add(picker);
+
+            picker.Text = "03/04/2024";
+
+            Assert.Equal("20240403", picker.FormattedText);
+        }
+
+        [Fact]
         public void SetValueShowsDate()
         {
             _picker.SetValue(new DateTime(2024, 3, 14));
