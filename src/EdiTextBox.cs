@@ -176,12 +176,12 @@ namespace HipaaCustomControls
         }
 
         /// <summary>
-        /// With no selection the first press only selects the next match, so the user sees it
-        /// before a later press overwrites it.
+        /// Unless the selection is a match, the first press only selects the next match, so the
+        /// user sees it before a later press overwrites it.
         /// </summary>
         private void _findReplace_Replace(object sender, EventArgs e)
         {
-            if (_textEditor.SelectionLength > 0)
+            if (_textEditor.SelectionLength > 0 && string.Equals(_textEditor.SelectedText, _findReplace.FindWhat, _findReplace.MatchCase ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase))
             {
                 _textEditor.SelectedText = _findReplace.ReplaceWith;
                 Search(false);
