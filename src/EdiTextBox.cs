@@ -365,9 +365,9 @@ namespace HipaaCustomControls
 
         /// <summary>
         /// Builds a modal Windows Forms prompt. value is both the initial text of the box and the
-        /// result.
+        /// result. Returns OK, or Cancel when the prompt is closed with Cancel, Esc or its close box.
         /// </summary>
-        private static void InputBox(string title, string promptText, ref string value)
+        private static System.Windows.Forms.DialogResult InputBox(string title, string promptText, ref string value)
         {
             var form = new System.Windows.Forms.Form();
 
@@ -407,9 +407,11 @@ namespace HipaaCustomControls
             form.AcceptButton = buttonOk;
             form.CancelButton = buttonCancel;
 
-            form.ShowDialog();
+            var result = form.ShowDialog();
 
             value = textBox.Text;
+            form.Dispose();
+            return result;
         }
 
         private void menuItemGoto_Click(object sender, RoutedEventArgs e)
@@ -423,7 +425,7 @@ namespace HipaaCustomControls
             {
                 // Prefilled with the last line number, for example "120" for a 120-line document.
                 string value = _textEditor.LineCount.ToString();
-                InputBox("Go to Line...", @"Line number (1 - " + _textEditor.LineCount + ")", ref value);
+                if (InputBox("Go to Line...", @"Line number (1 - " + _textEditor.LineCount + ")", ref value) != System.Windows.Forms.DialogResult.OK) return;
                 int lineNo;
                 // Non-numeric input is reported in a message rather than thrown.
                 if (int.TryParse(value, out lineNo))
