@@ -233,8 +233,9 @@ namespace HipaaCustomControls
             }
             else
             {
-                int searchStart = start;
-                int index = _findReplace.MatchCase ? _textEditor.Text.LastIndexOf(_findReplace.FindWhat, searchStart, StringComparison.CurrentCulture) : _textEditor.Text.LastIndexOf(_findReplace.FindWhat, searchStart, StringComparison.CurrentCultureIgnoreCase);
+                // The match must end before the selection, so a one-character match is not found again.
+                int searchStart = start - 1;
+                int index = searchStart < 0 ? -1 : _findReplace.MatchCase ? _textEditor.Text.LastIndexOf(_findReplace.FindWhat, searchStart, StringComparison.CurrentCulture) : _textEditor.Text.LastIndexOf(_findReplace.FindWhat, searchStart, StringComparison.CurrentCultureIgnoreCase);
                 if (index > -1)
                 {
                     _textEditor.Select(index, _findReplace.FindWhat.Length);
