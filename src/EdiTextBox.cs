@@ -306,7 +306,7 @@ namespace HipaaCustomControls
 
             var menuItemUndo = new MenuItem();
             menuItemUndo.Header = "Undo";
-            menuItemUndo.Click += new RoutedEventHandler(menuItem_Click);
+            menuItemUndo.Click += new RoutedEventHandler(menuItemUndo_Click);
             _contextMenu.Items.Add(menuItemUndo);
 
             var separator = new Separator();
@@ -322,10 +322,10 @@ namespace HipaaCustomControls
             menuItemCopy.Click += new RoutedEventHandler(menuItemCopy_Click);
             _contextMenu.Items.Add(menuItemCopy);
 
-            var menuItemInsert = new MenuItem();
-            menuItemInsert.Header = "Paste";
-            menuItemInsert.Click += new RoutedEventHandler(menuItemInsert_Click);
-            _contextMenu.Items.Add(menuItemInsert);
+            var menuItemPaste = new MenuItem();
+            menuItemPaste.Header = "Paste";
+            menuItemPaste.Click += new RoutedEventHandler(menuItemPaste_Click);
+            _contextMenu.Items.Add(menuItemPaste);
 
             var menuItemDelete = new MenuItem();
             menuItemDelete.Header = "Delete";
@@ -528,7 +528,7 @@ namespace HipaaCustomControls
             }
         }
 
-        private void menuItemInsert_Click(object sender, RoutedEventArgs e)
+        private void menuItemPaste_Click(object sender, RoutedEventArgs e)
         {
             _textEditor.Paste();
         }
@@ -543,7 +543,7 @@ namespace HipaaCustomControls
             _textEditor.Cut();
         }
 
-        void menuItem_Click(object sender, RoutedEventArgs e)
+        void menuItemUndo_Click(object sender, RoutedEventArgs e)
         {
             _textEditor.Undo();
         }
