@@ -83,8 +83,8 @@ namespace HipaaCustomControls
                         dtValue = value;
                     }
                     DateTime dt;
-                    var poliCulture = CultureInfo.CreateSpecificCulture("en-US");
-                    if (DateTime.TryParse(dtValue, poliCulture, DateTimeStyles.None, out dt))
+                    var usCulture = CultureInfo.CreateSpecificCulture("en-US");
+                    if (DateTime.TryParse(dtValue, usCulture, DateTimeStyles.None, out dt))
                     {
                         SetValue(dt);
                     }

@@ -149,11 +149,11 @@ namespace HipaaCustomControls
         /// </summary>
         private void _findReplace_ReplaceAll(object sender, EventArgs e)
         {
-            int replace = 0;
+            int replaced = 0;
             StringComparison sTextCompare = _findReplace.MatchCase ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase;
             // Taken once, because the document is not changed until the loop ends.
-            int textLeft = _textEditor.Text.Length;
-            var stringBuilder = new StringBuilder(textLeft);
+            int textLength = _textEditor.Text.Length;
+            var stringBuilder = new StringBuilder(textLength);
             int cursor = 0;
             int searchLength = _findReplace.FindWhat.Length;
 
@@ -161,7 +161,7 @@ namespace HipaaCustomControls
 
             while (loc > -1)
             {
-                replace++;
+                replaced++;
                 stringBuilder.Append(_textEditor.Text, cursor, loc - cursor);
                 stringBuilder.Append(_findReplace.ReplaceWith);
                 cursor = loc + searchLength;
@@ -169,10 +169,10 @@ namespace HipaaCustomControls
             }
 
             // Copies the tail after the last match, or the whole text when nothing matched.
-            stringBuilder.Append(_textEditor.Text, cursor, textLeft - cursor);
+            stringBuilder.Append(_textEditor.Text, cursor, textLength - cursor);
 
             _textEditor.Document.Replace(0, _textEditor.Document.TextLength, stringBuilder.ToString());
-            MessageBox.Show(replace + " occurrences were replaced", "Replace All");
+            MessageBox.Show(replaced + " occurrences were replaced", "Replace All");
         }
 
         /// <summary>
