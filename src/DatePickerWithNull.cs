@@ -205,7 +205,7 @@ namespace HipaaCustomControls
 
         private void dtpDate_ValueChanged(object sender, EventArgs e)
         {
-            if (_doNotChangeText == true)
+            if (_doNotChangeText)
             {
                 _doNotChangeText = false;
                 return;

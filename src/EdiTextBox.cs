@@ -44,7 +44,7 @@ namespace HipaaCustomControls
         public double FontSize
         {
             get { return _textEditor.FontSize; }
-            set { ((Control)_textEditor).FontSize = value; }
+            set { _textEditor.FontSize = value; }
         }
         public EdiTextBox()
         {
@@ -56,7 +56,7 @@ namespace HipaaCustomControls
             _textEditor = new TextEditor();
             _textEditor.ShowLineNumbers = true;//show line numbers
             _textEditor.TextChanged += new EventHandler(textEditor_TextChanged);
-            ((UIElement)_textEditor).KeyDown += new KeyEventHandler(_textEditor_KeyDown);
+            _textEditor.KeyDown += new KeyEventHandler(_textEditor_KeyDown);
             _textEditor.WordWrap = true;
             // GetDefinition returns null when no definition named Edi275 is registered, and the
             // editor then shows plain text.
@@ -361,7 +361,7 @@ namespace HipaaCustomControls
             menuItemGoto.Click += new RoutedEventHandler(menuItemGoto_Click);
             _contextMenu.Items.Add(menuItemGoto);
 
-            ((FrameworkElement)_textEditor).ContextMenu = _contextMenu;
+            _textEditor.ContextMenu = _contextMenu;
         }
 
         /// <summary>
@@ -453,8 +453,7 @@ namespace HipaaCustomControls
             if (lineNum > 0 && lineNum <= _textEditor.LineCount)
             {
                 _textEditor.ScrollToLine(lineNum);
-                var offset = _textEditor.Document.GetOffset(lineNum, 0);
-                _textEditor.CaretOffset = offset;
+                _textEditor.CaretOffset = _textEditor.Document.GetOffset(lineNum, 0);
             }
             else
             {
